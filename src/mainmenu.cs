@@ -1,0 +1,72 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class mainmenu : MonoBehaviour
+{
+    #region Instance Variables
+    public Text totlescore_txt;
+    public Text Highest_score;
+    #endregion
+    #region Static and Constant Variables
+    #endregion
+
+    #region Instance Properties
+
+    #endregion
+
+    #region Static and Constant Properties
+
+    #endregion
+
+    #region Constructors
+
+    #endregion
+
+
+    #region Instance Methods
+    
+
+
+
+    #endregion
+
+
+    #region Static and Constant Methods
+
+    #endregion
+
+    #region Hide/Show Instance variables
+
+    #endregion
+
+    #region Hide/Show Callback Methods
+
+    #endregion
+
+    #region Nested Classes
+
+    #endregion
+
+
+    // Use this for initialization
+    void Start()
+    {
+        // Starts ConsoliAds; the ShowInterstitial calls in canvasmanager use it.
+        ConsoliAds.Instance.initialize(true);
+       
+        // Reads the keys Gamemanager writes; missing keys read as 0.
+        int str = PlayerPrefs.GetInt("ttlscore");
+        totlescore_txt.text = str.ToString();
+
+        int str2 = PlayerPrefs.GetInt("highest_score");
+        Highest_score.text = str2.ToString();
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
