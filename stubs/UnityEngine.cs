@@ -150,7 +150,7 @@ namespace UnityEngine
         public static void print(object message) => Debug.Log(message);
     }
 
-    public enum Space { World, Self }
+    public enum Space { World }
 
     public class Transform : Component
     {
@@ -235,9 +235,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time;
-        public static float deltaTime;
-        public static float timeScale = 1;
+        public static float time, deltaTime, timeScale = 1;
     }
 
     public class WaitForSeconds
@@ -339,7 +337,7 @@ namespace UnityEngine
         }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Ended, Canceled }
 
     public struct Touch
     {
@@ -442,9 +440,9 @@ namespace UnityEngine
     public static class playerloop
     {
         internal static List<GameObject> objects = new List<GameObject>();
-        internal static List<(float due, MonoBehaviour who, string method)> invokes = new List<(float, MonoBehaviour, string)>();
-        internal static List<(float due, MonoBehaviour who, IEnumerator routine)> routines = new List<(float, MonoBehaviour, IEnumerator)>();
-        internal static List<(float due, Object what)> doomed = new List<(float, Object)>();
+        internal static List<(float due, MonoBehaviour who, string method)> invokes = new();
+        internal static List<(float due, MonoBehaviour who, IEnumerator routine)> routines = new();
+        internal static List<(float due, Object what)> doomed = new();
 
         // One frame of dt seconds: Time moves by dt times timeScale; each behaviour on an active
         // object gets Start once, then Update; then the due Invokes, coroutine steps and Destroys.

@@ -31,12 +31,15 @@ public class jobs
     static string text(string name) => GameObject.Find(name).GetComponent<Text>().text;
     static int count(string name) => Object.FindObjectsOfType<Transform>().Count(t => t.gameObject.name == name);
     static godown[] pieces => Object.FindObjectsOfType<godown>();
+    string said => log.ToString();
 
-    // Drops face i (lion, dog, cheetah, cat) from the spawn point.
-    static void face(int i)
+    // Drops a piece from the spawn point, as spawnmanager does: face i (lion, dog, cheetah, cat)
+    // or, with no index, thunder.
+    static Transform drop(int face = -1)
     {
         var spawner = (spawnmanager)Object.FindObjectOfType(typeof(spawnmanager));
-        Object.Instantiate(spawner.faces[i], spawner.spawnpoint.position, Quaternion.identity);
+        var prefab = face < 0 ? spawner.hurdles[1] : spawner.faces[face];
+        return Object.Instantiate(prefab, spawner.spawnpoint.position, Quaternion.identity).transform;
     }
 
     [Fact]
@@ -47,7 +50,7 @@ public class jobs
         example.build();
         Assert.All(new[] { "play", "exit", "rateus", "share", "more" }, b => Assert.True(shown(b)));
         Assert.Equal(("200", "50"), (text("total"), text("highest")));
-        Assert.Contains("ads: initialize", log.ToString());
+        Assert.Contains("ads: initialize", said);
     }
 
     [Fact]
@@ -55,7 +58,7 @@ public class jobs
     {
         example.build();
         play("click play");
-        Assert.Contains("ads: interstitial 0", log.ToString());
+        Assert.Contains("ads: interstitial 0", said);
         Assert.True(GameObject.Find("pause").GetComponent<Button>().interactable);
         Assert.True(shown("Player") && shown("Ground") && shown("menucanvas(Clone)"));
         Assert.Single(pieces);
@@ -92,11 +95,11 @@ public class jobs
     {
         example.build();
         play("click play", "click tap");
-        face(1);
+        drop(1);
         play("hit Player dog");
-        Assert.Contains("sound: face", log.ToString());
+        Assert.Contains("sound: face", said);
         Assert.Equal("10", text("points"));
-        Assert.DoesNotContain("ads: interstitial 4", log.ToString());
+        Assert.DoesNotContain("ads: interstitial 4", said);
     }
 
     [Fact]
@@ -104,8 +107,8 @@ public class jobs
     {
         example.build();
         play("click play", "click spawn", "hit Player hurdle");
-        Assert.Contains("sound: hit", log.ToString());
-        Assert.Contains("ads: interstitial 4", log.ToString());
+        Assert.Contains("sound: hit", said);
+        Assert.Contains("ads: interstitial 4", said);
         Assert.True(shown("smack") && shown("headrotating"));
         Assert.False(GameObject.Find("lionbody").GetComponent<Animator>().enabled);
         play("wait 1.4");
@@ -120,15 +123,14 @@ public class jobs
     {
         example.build();
         play("click play");
-        face(1);
+        drop(1);
         play("hit Player dog", "wait 1.6");
-        Assert.DoesNotContain("sound: face", log.ToString());
+        Assert.DoesNotContain("sound: face", said);
         Assert.True(shown("failedpnl(Clone)"));
         play("click restart");
-        var spawner = (spawnmanager)Object.FindObjectOfType(typeof(spawnmanager));
-        Object.Instantiate(spawner.hurdles[1], spawner.spawnpoint.position, Quaternion.identity);
+        drop();
         play("hit Player thunder", "wait 1.6");
-        Assert.Equal(2, log.ToString().Split("sound: thunder").Length - 1);
+        Assert.Equal(2, said.Split("sound: thunder").Length - 1);
         Assert.True(shown("failedpnl(Clone)"));
     }
 
@@ -139,16 +141,16 @@ public class jobs
         PlayerPrefs.SetInt("ttlscore", 200);
         example.build();
         play("click play");
-        face(0);
+        drop(0);
         for (int i = 0; i < 7; i++) play("hit Player lion");
         play("click spawn", "hit Player hurdle", "wait 1.6", "click restart");
-        Assert.Contains("ads: interstitial 5", log.ToString());
+        Assert.Contains("ads: interstitial 5", said);
         Assert.Equal((70, 270), (PlayerPrefs.GetInt("highest_score"), PlayerPrefs.GetInt("ttlscore")));
         Assert.Equal("0", text("points"));
         Assert.True(shown("Player") && !shown("failedpnl(Clone)"));
         Assert.Empty(pieces);
 
-        face(0);
+        drop(0);
         play("hit Player lion", "click spawn", "hit Player hurdle", "wait 1.6", "click home", "wait 0.1");
         Assert.Equal(("280", "70"), (text("total"), text("highest")));
         Assert.False(shown("Player"));
@@ -159,7 +161,7 @@ public class jobs
     {
         example.build();
         play("click play", "wait 0.5", "click pause");
-        Assert.Contains("ads: interstitial 2", log.ToString());
+        Assert.Contains("ads: interstitial 2", said);
         Assert.True(shown("pausepnl(Clone)"));
         var piece = pieces[0].transform;
         var ground = GameObject.Find("Ground").GetComponent<Renderer>().material;
@@ -172,7 +174,7 @@ public class jobs
         Assert.True(piece.position.y < y && ground.mainTextureOffset.y > offset);
 
         play("click pause", "click home");
-        Assert.Contains("ads: interstitial 3", log.ToString());
+        Assert.Contains("ads: interstitial 3", said);
         Assert.Equal(1f, Time.timeScale);
         Assert.True(shown("play") && !shown("Player") && !stats.is_Game_started);
     }
@@ -192,7 +194,7 @@ public class jobs
     {
         example.build();
         play("back", "back");
-        Assert.Contains("ads: interstitial 1", log.ToString());
+        Assert.Contains("ads: interstitial 1", said);
         Assert.Equal(1, count("exitpnl(Clone)"));
         play("click no", "click play", "back", "back");
         Assert.Equal(1, count("pausepnl(Clone)"));
@@ -205,9 +207,9 @@ public class jobs
         example.build();
         play("click exit", "click no");
         Assert.False(shown("exitpnl(Clone)") || stats.is_popup_showing);
-        Assert.DoesNotContain("quit", log.ToString());
+        Assert.DoesNotContain("quit", said);
         play("click exit", "click yes");
-        Assert.Contains("quit", log.ToString());
+        Assert.Contains("quit", said);
     }
 
     [Fact]
@@ -215,8 +217,8 @@ public class jobs
     {
         example.build();
         play("click rateus", "click more");
-        Assert.Contains("open market://details?id=" + ids.PACKAGE_NAME, log.ToString());
-        Assert.Contains("open " + ids.MORE_APPS_URL, log.ToString());
+        Assert.Contains("open market://details?id=" + ids.PACKAGE_NAME, said);
+        Assert.Contains("open " + ids.MORE_APPS_URL, said);
     }
 
     [Fact]
@@ -224,8 +226,8 @@ public class jobs
     {
         example.build();
         play("click share");
-        Assert.Contains("setAction(android.intent.action.SEND) setType(text/plain) putExtra(android.intent.extra.SUBJECT, " + ids.GAME_FULLNAME + ")", log.ToString());
-        Assert.Contains("putExtra(android.intent.extra.TEXT, PLAY THIS AWESOME GAME. GET IT ON THE PLAYSTORE AT LINK https://play.google.com/store/apps/details?id=" + ids.PACKAGE_NAME + ")", log.ToString());
+        Assert.Contains("setAction(android.intent.action.SEND) setType(text/plain) putExtra(android.intent.extra.SUBJECT, " + ids.GAME_FULLNAME + ")", said);
+        Assert.Contains("extra.TEXT, PLAY THIS AWESOME GAME. GET IT ON THE PLAYSTORE AT LINK https://play.google.com/store/apps/details?id=" + ids.PACKAGE_NAME + ")", said);
     }
 
     [Fact]
@@ -233,8 +235,7 @@ public class jobs
     {
         example.build();
         play("click play");
-        var spawner = (spawnmanager)Object.FindObjectOfType(typeof(spawnmanager));
-        var thunder = Object.Instantiate(spawner.hurdles[1], spawner.spawnpoint.position, Quaternion.identity).transform;
+        var thunder = drop();
         var ground = GameObject.Find("Ground").GetComponent<Renderer>().material;
         play("wait 1");
         Assert.Equal(6 - 1.2f, thunder.position.y, 2);
@@ -264,7 +265,7 @@ public class jobs
     {
         example.build();
         play("click play");
-        face(0);
+        drop(0);
         int before = pieces.Length;
         play("hit Destroyer lion", "hit Destroyer Player");
         Assert.Equal(before, pieces.Length);
