@@ -153,6 +153,7 @@ public class canvasmanager : MonoBehaviour
         // impact.
         GetComponent<Gamemanager>().imgoff();
         pausebtn.interactable = false;
+        stats.is_popup_showing = true;
         failedpnl = Instantiate(pref_pnlfailed, Vector3.zero, Quaternion.identity);
         GetComponent<Gamemanager>().stopgame();
         failedpnl.transform.Find("home").GetComponent<Button>().onClick.AddListener(() => failed_menu());
@@ -165,6 +166,7 @@ public class canvasmanager : MonoBehaviour
 
     public void failed_menu()
     {
+        stats.is_popup_showing = false;
         inst_meuncanv();
         Destroy(maincanvas.transform.Find("failedpnl(Clone)").gameObject);
 
@@ -179,6 +181,7 @@ public class canvasmanager : MonoBehaviour
 
         ConsoliAds.Instance.ShowInterstitial(5);
 
+        stats.is_popup_showing = false;
         pausebtn.interactable = true;
         Destroy(maincanvas.transform.Find("failedpnl(Clone)").gameObject);
         // resetsettings must run before startgame so speed, position and points are reset, and the

@@ -36,6 +36,8 @@ public class loadingpaneloff : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
+        // A second enable shows it again after the last fade.
+        GetComponent<Image>().CrossFadeAlpha(1, 0, false);
         StartCoroutine(Starts());
     }
     IEnumerator Starts()

@@ -70,5 +70,7 @@ public class scroller : MonoBehaviour
     public void resetoffset(Vector2 off)
     {
         offset = off;
+        // Update derives offset from tm, so tm moves to where off falls.
+        tm = Time.time - off.y / stats.speed;
     }
 }

@@ -199,6 +199,10 @@ public class jobs
         play("click no", "click play", "back", "back");
         Assert.Equal(1, count("pausepnl(Clone)"));
         Assert.Equal(0f, Time.timeScale);
+        play("click resume", "click spawn", "hit Player hurdle", "wait 1.6", "back");
+        Assert.Equal(0, count("exitpnl(Clone)"));
+        play("click home", "back");
+        Assert.Equal(1, count("exitpnl(Clone)"));
     }
 
     [Fact]
