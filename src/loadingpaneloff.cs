@@ -38,9 +38,9 @@ public class loadingpaneloff : MonoBehaviour
     {
         // A second enable shows it again after the last fade.
         GetComponent<Image>().CrossFadeAlpha(1, 0, false);
-        StartCoroutine(Starts());
+        StartCoroutine(fadeout());
     }
-    IEnumerator Starts()
+    IEnumerator fadeout()
     {
 
 

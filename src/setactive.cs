@@ -9,9 +9,9 @@ public class setactive : MonoBehaviour {
     /// </summary>
     void OnEnable()
     {
-        StartCoroutine(dddd());
+        StartCoroutine(hidelater());
     }
-    IEnumerator dddd()
+    IEnumerator hidelater()
     {
         yield return new WaitForSeconds(.4f);
         this.gameObject.SetActive(false);
