@@ -56,11 +56,9 @@ public class mainmenu : MonoBehaviour
         ConsoliAds.Instance.initialize(true);
        
         // Reads the keys Gamemanager writes; missing keys read as 0.
-        int str = PlayerPrefs.GetInt("ttlscore");
-        totlescore_txt.text = str.ToString();
+        totlescore_txt.text = PlayerPrefs.GetInt("ttlscore").ToString();
 
-        int str2 = PlayerPrefs.GetInt("highest_score");
-        Highest_score.text = str2.ToString();
+        Highest_score.text = PlayerPrefs.GetInt("highest_score").ToString();
 
     }
 
